@@ -23,10 +23,7 @@ public static class Program {
         Step();
     }
 
-    /// <summary>
-    /// click X Y [TEXT], key Return, press Fire1 / Fire2, move DX DY, wait SECONDS or show, then
-    /// the frame.
-    /// </summary>
+    // One command, then its frame.
     public static void Do(string line) {
         string[] words = line.Split(' ', 4);
         switch (words[0]) {
@@ -67,17 +64,9 @@ public static class Program {
 
     static void Build(string name) {
         switch (name) {
-        case "start":
-            Add<StartController>(new GameObject("start"));
-            break;
-        case "settings":
-            Add<SettingsController>(new GameObject("settings"));
-            break;
-        case "over":
-            GameObject over = new GameObject("over");
-            Add<OverController>(over);
-            over.AddComponent<UploadGameData>();
-            break;
+        case "start": Add<StartController>(new GameObject("start")); break;
+        case "settings": Add<SettingsController>(new GameObject("settings")); break;
+        case "over": Add<OverController>(new GameObject("over")).gameObject.AddComponent<UploadGameData>(); break;
         case "level":
             // The prefabs stay out of the running scene.
             GameObject missile = new GameObject("missile");
@@ -122,10 +111,7 @@ public static class Program {
         return child;
     }
 
-    /// <summary>
-    /// Adds the script with its art: each texture named after its field, digit textures "0" to "9",
-    /// and a skin.
-    /// </summary>
+    // The script with its art: textures named after their fields, digits "0" to "9", a skin.
     static T Add<T>(GameObject o) where T : Component, new() {
         T script = o.AddComponent<T>();
         foreach (FieldInfo field in typeof(T).GetFields()) {

@@ -8,27 +8,26 @@ using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
 
-namespace Parse {
+namespace Parse;
 
-    public class ParseObject {
-        static readonly HttpClient client = new HttpClient();
-        readonly string className;
-        readonly Dictionary<string, object> fields = new Dictionary<string, object>();
+public class ParseObject {
+    static readonly HttpClient client = new HttpClient();
+    readonly string className;
+    readonly Dictionary<string, object> fields = new Dictionary<string, object>();
 
-        public ParseObject(string className) {
-            this.className = className;
-        }
+    public ParseObject(string className) {
+        this.className = className;
+    }
 
-        public object this[string key] {
-            set { fields[key] = value; }
-        }
+    public object this[string key] {
+        set { fields[key] = value; }
+    }
 
-        public async Task SaveAsync() {
-            string server = Environment.GetEnvironmentVariable("PARSE_SERVER_URL") ?? "http://localhost:1337/parse";
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, server + "/classes/" + className);
-            request.Headers.Add("X-Parse-Application-Id", Environment.GetEnvironmentVariable("PARSE_APPLICATION_ID") ?? "saucers");
-            request.Content = new StringContent(JsonSerializer.Serialize(fields), Encoding.UTF8, "application/json");
-            (await client.SendAsync(request)).EnsureSuccessStatusCode();
-        }
+    public async Task SaveAsync() {
+        string server = Environment.GetEnvironmentVariable("PARSE_SERVER_URL") ?? "http://localhost:1337/parse";
+        HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, server + "/classes/" + className);
+        request.Headers.Add("X-Parse-Application-Id", Environment.GetEnvironmentVariable("PARSE_APPLICATION_ID") ?? "saucers");
+        request.Content = new StringContent(JsonSerializer.Serialize(fields), Encoding.UTF8, "application/json");
+        (await client.SendAsync(request)).EnsureSuccessStatusCode();
     }
 }
