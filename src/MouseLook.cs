@@ -40,9 +40,8 @@ public class MouseLook : MonoBehaviour {
 			transform.localEulerAngles = new Vector3(0, rotationX, 0);
 		}
 		else if (axes == RotationAxes.MouseY) {
-			// The value is negated and then negated again when applied, so pushing the mouse up
-			// tilts the view up.
-			rotationY += Input.GetAxis("Mouse Y") * -sensitivityY;
+			// The value is negated when applied, so pushing the mouse up tilts the view up.
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
 			rotationY = Mathf.Clamp (rotationY, minimumY, maximumY);
 			
 			// The current yaw is kept so that pitch does not overwrite the other axis.
