@@ -20,8 +20,10 @@ public class RoundTests : Game {
         Run("move " + Math.Atan2(x, z) * 12 / Math.PI + " " + Math.Atan2(y, Math.Sqrt(x * x + z * z)) * 12 / Math.PI, "press Fire1");
     }
 
-    static void RunUntil(Func<bool> done) {
-        for (int i = 0; i < 2000 && !done(); i++) Run("");
+    static string RunUntil(Func<bool> done) {
+        string output = "";
+        for (int i = 0; i < 2000 && !done(); i++) output += Run("");
+        return output;
     }
 
     [Fact]
@@ -57,8 +59,7 @@ public class RoundTests : Game {
     public void AMissileThatMeetsTheSaucerExplodesScoresAndSendsTheSaucerBack() {
         Play();
         AimAndFire(0);
-        string heard = "";
-        RunUntil(() => (heard += Run("")).Contains("explosion"));
+        Assert.Contains("sound explosion", RunUntil(() => DigitDisplay.hitedTimes == 1));
         Assert.Equal((100, 9, 1), (DigitDisplay.score, DigitDisplay.ufo, DigitDisplay.hitedTimes));
         Assert.NotNull(Find("explosion(Clone)"));
         Assert.Null(Find("warhead"));
