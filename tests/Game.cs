@@ -38,11 +38,9 @@ public abstract class Game {
 
     // Runs the start as its own process in the folder given, with the input given.
     protected static string Start(string folder, string input) {
-        ProcessStartInfo start = new ProcessStartInfo("dotnet", typeof(Program).Assembly.Location) { WorkingDirectory = folder, RedirectStandardInput = true, RedirectStandardOutput = true };
-        using (Process host = Process.Start(start)) {
-            host.StandardInput.Write(input);
-            host.StandardInput.Close();
-            return host.StandardOutput.ReadToEnd();
-        }
+        Process host = Process.Start(new ProcessStartInfo("dotnet", typeof(Program).Assembly.Location) { WorkingDirectory = folder, RedirectStandardInput = true, RedirectStandardOutput = true });
+        host.StandardInput.Write(input);
+        host.StandardInput.Close();
+        return host.StandardOutput.ReadToEnd();
     }
 }

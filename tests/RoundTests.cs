@@ -31,10 +31,7 @@ public class RoundTests : Game {
         Play();
         Run("move 2 1", "press Fire1");
         // 30 degrees right and 15 up, at 100 a second.
-        Vector3 v = ((Rigidbody)Find("missile(Clone)").GetComponent("Rigidbody")).velocity;
-        Assert.Equal(100 * Math.Sin(Math.PI / 6) * Math.Cos(Math.PI / 12), v.x, 2);
-        Assert.Equal(100 * Math.Sin(Math.PI / 12), v.y, 2);
-        Assert.Equal(100 * Math.Cos(Math.PI / 6) * Math.Cos(Math.PI / 12), v.z, 2);
+        Assert.Equal("(48.30, 25.88, 83.65)", ((Rigidbody)Find("missile(Clone)").GetComponent("Rigidbody")).velocity.ToString());
 
         Run("move 30 10");
         Assert.Equal((360f, -60f), (Find("yaw").transform.localEulerAngles.y, Find("pitch").transform.localEulerAngles.x));
@@ -51,8 +48,7 @@ public class RoundTests : Game {
         Frames(156);
         Assert.NotNull(Find("warhead"));
         Frames(2);
-        Assert.Null(Find("missile(Clone)"));
-        Assert.Null(Find("warhead"));
+        Assert.Equal((null, null), (Find("missile(Clone)"), Find("warhead")));
     }
 
     [Fact]
@@ -61,8 +57,7 @@ public class RoundTests : Game {
         AimAndFire(0);
         Assert.Contains("sound explosion", RunUntil(() => DigitDisplay.hitedTimes == 1));
         Assert.Equal((100, 9, 1), (DigitDisplay.score, DigitDisplay.ufo, DigitDisplay.hitedTimes));
-        Assert.NotNull(Find("explosion(Clone)"));
-        Assert.Null(Find("warhead"));
+        Assert.Equal((true, null), (Find("explosion(Clone)") != null, Find("warhead")));
         Assert.Equal(129.9f, Position("ufo").z, 3);
 
         // Anything else that a missile meets is destroyed with it.
@@ -72,9 +67,7 @@ public class RoundTests : Game {
         crate.transform.position = launcher.position + launcher.TransformDirection(new Vector3(0, 0, 5));
         Run("press Fire1");
         Frames(5);
-        Assert.Null(Find("crate"));
-        Assert.Null(Find("warhead"));
-        Assert.Equal(100, DigitDisplay.score);
+        Assert.Equal((null, null, 100), (Find("crate"), Find("warhead"), DigitDisplay.score));
     }
 
     [Fact]

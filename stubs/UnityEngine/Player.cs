@@ -92,16 +92,15 @@ public static class Application {
         foreach (GameObject o in scene) foreach (Rigidbody body in o.components.OfType<Rigidbody>()) o.transform.position += body.velocity * Time.deltaTime;
         List<Collider> colliders = scene.SelectMany(o => o.components.OfType<Collider>()).ToList();
         HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-        for (int i = 0; i < colliders.Count; i++) {
-            for (int j = i + 1; j < colliders.Count; j++) {
-                Vector3 d = colliders[i].transform.position - colliders[j].transform.position;
-                float reach = colliders[i].radius * colliders[i].transform.worldScale + colliders[j].radius * colliders[j].transform.worldScale;
-                if (d.x * d.x + d.y * d.y + d.z * d.z <= reach * reach) now.Add((colliders[i], colliders[j]));
+        foreach (Collider a in colliders) {
+            foreach (Collider b in colliders.Skip(colliders.IndexOf(a) + 1)) {
+                Vector3 d = a.transform.position - b.transform.position;
+                float reach = a.radius * a.transform.worldScale + b.radius * b.transform.worldScale;
+                if (d.x * d.x + d.y * d.y + d.z * d.z <= reach * reach && now.Add((a, b)) && !touching.Contains((a, b))) {
+                    foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(script, "OnTriggerEnter", b);
+                    foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(script, "OnTriggerEnter", a);
+                }
             }
-        }
-        foreach ((Collider a, Collider b) in now.Except(touching).ToList()) {
-            foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(script, "OnTriggerEnter", b);
-            foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(script, "OnTriggerEnter", a);
         }
         touching = now;
     }
