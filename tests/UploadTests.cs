@@ -2,14 +2,14 @@ using System;
 using System.Linq;
 using System.Net.Http;
 using System.Text.Json;
-using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
 // Needs the Parse server of stubs/parse-server.sh.
 public class UploadTests : Game {
     [Fact]
-    public void GameOverSavesTheRoundsStatisticsAsAGameDataObject() {
+    public async Task GameOverSavesTheRoundsStatisticsAsAGameDataObject() {
         int score = 100 * new System.Random().Next(1000, 1000000);
         DigitDisplay.score = score;
         DigitDisplay.shootTimes = 4;
@@ -22,8 +22,8 @@ public class UploadTests : Game {
         string query = "http://localhost:1337/parse/classes/GameData?where=" + Uri.EscapeDataString("{\"score\":" + score + "}");
         JsonElement saved = default;
         for (int i = 0; i < 50 && saved.ValueKind == JsonValueKind.Undefined; i++) {
-            Thread.Sleep(100);
-            foreach (JsonElement found in JsonDocument.Parse(parse.GetStringAsync(query).Result).RootElement.GetProperty("results").EnumerateArray()) saved = found;
+            await Task.Delay(100);
+            foreach (JsonElement found in JsonDocument.Parse(await parse.GetStringAsync(query)).RootElement.GetProperty("results").EnumerateArray()) saved = found;
         }
         string[] fields = { "resolution", "UFOSize", "MissileSpeed", "shootTimes", "hittedTimes", "hitRate" };
         Assert.Equal("800*600 0.4 100 4 3 75.00", string.Join(" ", fields.Select(f => saved.GetProperty(f).ToString())));
