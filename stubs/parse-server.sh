@@ -4,7 +4,7 @@
 # 127.0.0.1:1337 at /parse in the background. Stop it with: kill "$(cat stubs/parse-server.pid)"
 set -euo pipefail
 cd "$(dirname "$0")"
-command -v pg_ctlcluster > /dev/null || { apt-get update && apt-get install -y postgresql; }
+compgen -G '/usr/lib/postgresql/*/bin/postgres' > /dev/null || { apt-get update && apt-get install -y postgresql; }
 service postgresql start
 runuser -u postgres -- createuser parse 2> /dev/null || true
 echo "ALTER ROLE parse PASSWORD :'password'" | runuser -u postgres -- psql -q -v password=parse

@@ -26,9 +26,9 @@ public class Object {
         copy.transform.localRotation = source.transform.localRotation;
         copy.transform.localScale = source.transform.localScale;
         foreach (Component component in source.components) {
-            Component field = (Component)component.MemberwiseClone();
-            field.gameObject = copy;
-            copy.components.Add(field);
+            Component copied = (Component)component.MemberwiseClone();
+            copied.gameObject = copy;
+            copy.components.Add(copied);
         }
         foreach (Transform child in source.transform.children) Clone(child.gameObject, copy.transform);
         return copy;
