@@ -44,7 +44,8 @@ public static class Program {
             Input.axes["Mouse Y"] = float.Parse(words[2]);
             break;
         case "wait":
-            for (int i = 0; i < float.Parse(words[1]) / Time.deltaTime && Application.isPlaying; i++) {
+            float frames = float.Parse(words[1]) / Time.deltaTime;
+            for (int i = 0; i < frames && Application.isPlaying; i++) {
                 Step();
                 Thread.Sleep(1000 / 60);
             }
