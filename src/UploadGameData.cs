@@ -24,8 +24,8 @@ public class UploadGameData : MonoBehaviour
         gameData["hittedTimes"] = DigitDisplay.hitedTimes;
 
         // Stored as a percentage string with two decimals. For example, 3 hits from 4 shots gives
-        // "75.00".
-        gameData["hitRate"] = (DigitDisplay.hitedTimes * 100.0f / DigitDisplay.shootTimes).ToString("0.00");
+        // "75.00", and a round with no shots gives "0.00".
+        gameData["hitRate"] = (DigitDisplay.shootTimes == 0 ? 0 : DigitDisplay.hitedTimes * 100.0f / DigitDisplay.shootTimes).ToString("0.00");
 
         // The save is started but neither awaited nor checked.
         gameData.SaveAsync();
