@@ -5,6 +5,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 compgen -G '/usr/lib/postgresql/*/bin/postgres' > /dev/null || { apt-get update && apt-get install -y postgresql; }
+# A server that was killed leaves its socket's lock file, which may name a process that lives on.
+[[ $(pg_lsclusters -h) == *online* ]] || rm -f /var/run/postgresql/.s.PGSQL.*.lock
 service postgresql start
 runuser -u postgres -- createuser parse 2> /dev/null || true
 echo "ALTER ROLE parse PASSWORD :'password'" | runuser -u postgres -- psql -q -v password=parse
