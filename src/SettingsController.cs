@@ -40,10 +40,9 @@ public class SettingsController : MonoBehaviour {
         // The value 111 marks that settings were saved. Without it the sliders start at size 4 and
         // level 100.
         if (PlayerPrefs.GetInt ("saved") == 111) {
-            // Dividing by 1f turns the stored int into a float for the slider position.
-            objSize = PlayerPrefs.GetInt("ufoSize")/ 1f;
+            objSize = PlayerPrefs.GetInt("ufoSize");
             ufoSize = PlayerPrefs.GetInt ("ufoSize");
-            level = PlayerPrefs.GetInt ("speed")/1f;
+            level = PlayerPrefs.GetInt ("speed");
             glevel =PlayerPrefs.GetInt ("speed");
         }
     }
